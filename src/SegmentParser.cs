@@ -53,9 +53,8 @@ public class SegmentParser
         // Fields are keyed from 1 so keys match the element position after the tag.
         for (int i=1; i<tokens.Count(); ++i)
         {
-            // A value starting with the component separator is kept whole because IndexOf must be
-            // greater than zero.
-            if (tokens[i].IndexOf(Document.DataElementSeparator) > 0)
+            // A value holding the component separator anywhere, even first, is split into components.
+            if (tokens[i].IndexOf(Document.DataElementSeparator) >= 0)
             {
                 dyn.Fields[i] = new GenericSegment.GenericObject(tokens[i].Tokenize(Document.DataElementSeparator));        
             }
@@ -299,7 +298,7 @@ public class SegmentParser
                         {
                             sb.Append(((ISubSegment)data).ToString(Document));
                         }
-                        else if (pair.Value.Type == typeof(decimal))
+                        else if (data is decimal)
                         {
                             var nfi = new NumberFormatInfo
                             {
@@ -348,9 +347,8 @@ public class SegmentParser
                 }
             }
 
-            // Trailing '+' characters are trimmed literally, not the document's data separator, so
-            // empty trailing elements vanish only when that separator is '+'.
-            return $"{sb.ToString().TrimEnd('+')}{Document.SegmentTerminator}";
+            // Trailing data separators are trimmed, so empty trailing elements vanish.
+            return $"{sb.ToString().TrimEnd(Document.DataSeparator)}{Document.SegmentTerminator}";
         }
     }
 }

@@ -30,7 +30,7 @@ public class GenericSegment : ISegment
 
         public GenericObject(string[] vals)
         {
-            for (int i = 1; i < vals.Length; i++)
+            for (int i = 0; i < vals.Length; i++)
                 Fields[i + 1] = vals[i];
         }
     }
