@@ -79,14 +79,14 @@ internal class Typer
             Order   = info.GetCustomAttribute<OrderAttribute>()?.Order ?? -1;
             Ignore  = info.IsDefined(typeof(IgnoreAttribute));
             Get     = info.CanRead ? info.GetValue : null;
-            Set     = info.CanWrite ? (o, value) => Convert(info, o, value) : null;
+            Set     = info.CanWrite ? (o, value) => SetConverted(info, o, value) : null;
         }
 
         /// <summary>
         /// Sets the value converted to the property's type; an empty string leaves a non-string
         /// property at its default
         /// </summary>
-        private static void Convert(PropertyInfo info, object o, object? value)
+        private static void SetConverted(PropertyInfo info, object o, object? value)
         {
             var type = Nullable.GetUnderlyingType(info.PropertyType) ?? info.PropertyType;
 
@@ -99,7 +99,7 @@ internal class Typer
             {
                 value = type.IsEnum
                     ? type.FromName(value.ToString()!) ?? Enum.Parse(type, value.ToString()!)
-                    : System.Convert.ChangeType(value, type, CultureInfo.InvariantCulture);
+                    : Convert.ChangeType(value, type, CultureInfo.InvariantCulture);
             }
 
             info.SetValue(o, value);
