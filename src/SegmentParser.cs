@@ -30,9 +30,9 @@ public class SegmentParser
     /// <returns></returns>
     public ISegment? ParseSegment(string str)
     {
-        // Surrounding whitespace and any trailing segment terminators are removed before
-        // splitting, so "QTY+1'" becomes "QTY+1".
-        str = str.Trim().TrimEnd('\'');
+        // Surrounding whitespace and any trailing segment terminators of the document are removed
+        // before splitting, so "QTY+1'" becomes "QTY+1".
+        str = str.Trim().TrimEnd(Document.SegmentTerminator);
 
         string[] tokens = str.Tokenize(Document.DataSeparator);
 

@@ -88,9 +88,9 @@ public class SegmentParserTests
     [Fact]
     public void TypedSegment_OtherSeparatorAndDecimalMark_WrittenBackUnchanged()
     {
-        var parser = new SegmentParser(new TestDocument { DataSeparator = '*', DecimalPointSeparator = "," });
+        var parser = new SegmentParser(new TestDocument { DataSeparator = '*', DecimalPointSeparator = ",", SegmentTerminator = '~' });
 
-        Assert.Equal("QTY*12*3,5'", parser.EncodeSegment(parser.ParseSegment("QTY*12*3,5'")!));
-        Assert.Equal("QTY*12*3,5*1,25'", parser.EncodeSegment(parser.ParseSegment("QTY*12*3,5*1,25'")!));
+        Assert.Equal("QTY*12*3,5~", parser.EncodeSegment(parser.ParseSegment("QTY*12*3,5~")!));
+        Assert.Equal("QTY*12*3,5*1,25~", parser.EncodeSegment(parser.ParseSegment("QTY*12*3,5*1,25~")!));
     }
 }
