@@ -129,12 +129,12 @@ internal static class InternalExtensions
         var type = o.GetType();
 
         // Dynamic objects are returned unchanged rather than copied.
-        if (type == typeof(Espando) || type == typeof(ExpandoObject))
+        if (type == typeof(ExpandoObject))
         {
             return o;
         }
 
-        var res                 = new Espando();
+        var res                 = new ExpandoObject();
         var dict                = (IDictionary<string, object?>)res;
 
         if (o is IDictionary<string, object?> dicts)
