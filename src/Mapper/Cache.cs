@@ -14,14 +14,14 @@ internal class Cache
     /// threads.
     /// </summary>
     private static readonly object SyncLock                             = new();
-    private static Dictionary<Type, Typer> _cache                       = new();
+    private static Dictionary<Type, TypeMapper> _cache                  = new();
 
     /// <summary>
     /// Gets mapper by generic type
     /// </summary>
     /// <typeparam name="T">The type</typeparam>
     /// <returns>The mapper</returns>
-    public static Typer GetMapper<T>()
+    public static TypeMapper GetMapper<T>()
     {
         return GetMapper(typeof(T));
     }
@@ -31,7 +31,7 @@ internal class Cache
     /// </summary>
     /// <param name="type">The type</param>
     /// <returns>The mapper</returns>
-    public static Typer? GetMapper(Type type)
+    public static TypeMapper? GetMapper(Type type)
     {
         // A null type yields null, which the mapping helpers turn into InvalidOperationException.
         if (type == null)
@@ -39,7 +39,7 @@ internal class Cache
             return null;
         }
 
-        Typer? result = null;
+        TypeMapper? result = null;
 
         lock (SyncLock)
         {
@@ -47,7 +47,7 @@ internal class Cache
             {
                 // The mapper is built inside the lock, so concurrent first requests for different
                 // types wait on each other.
-                result = new Typer(type);
+                result = new TypeMapper(type);
 
                 if (result != null)
                 {

@@ -8,7 +8,7 @@ namespace Think.Edifact.Parser.Mapper;
 /// <summary>
 /// Mapper of one type: its creator and its public instance properties
 /// </summary>
-internal class Typer
+internal class TypeMapper
 {
     /// <summary>
     /// Makes a new instance of the type
@@ -20,7 +20,7 @@ internal class Typer
     /// </summary>
     public Dictionary<string, Property> Properties { get; }
 
-    public Typer(Type type)
+    public TypeMapper(Type type)
     {
         Creator     = () => Activator.CreateInstance(type)!;
         Properties  = type.GetProperties(BindingFlags.Public | BindingFlags.Instance)
