@@ -61,10 +61,9 @@ internal static class EnumExtensions
     {
         bool isFound    = false;
         // Reading the first value throws for an enum with no members.
-        var default1    = Enum.GetValues(typeof(T)).GetValue(0);
-        var data        = default1;
+        var data        = Enum.GetValues(typeof(T)).GetValue(0);
 
-        if (default1 == null)
+        if (data == null)
         {
             return default;
         }
