@@ -9,7 +9,7 @@ using System.Reflection;
 namespace Think.Edifact.Parser.Mapper;
 
 /// <summary>
-/// Extensions for mappler
+/// Extensions for mapper
 /// </summary>
 internal static class InternalExtensions
 {
@@ -120,7 +120,7 @@ internal static class InternalExtensions
     }
 
     /// <summary>
-    /// Converts nemaed values or another object to dynamic type
+    /// Converts named values or another object to dynamic type
     /// </summary>
     /// <param name="o">The source object</param>
     /// <returns>The result object (with dynamic type)</returns>
